@@ -1,0 +1,7 @@
+namespace Protection
+{
+    public static class Marker
+    {
+        public static int Flag;
+    }
+}
