@@ -12,6 +12,9 @@ public partial class NativeWrapper : MonoBehaviour
     private bool _isInitialized = false;
     private Coroutine _scanCoroutine;
     private Coroutine _heartbeatCoroutine;
+    public string steamId;
+    public string playerName;
+    public string serverUrl = "http://localhost:8080/";
 
     [DllImport("NativeProtect.dll")]
     private static extern void InitializeAntiCheat();
@@ -30,6 +33,40 @@ public partial class NativeWrapper : MonoBehaviour
 
     [DllImport("NativeProtect.dll", CharSet = CharSet.Ansi)]
     private static extern void GetHWID(System.Text.StringBuilder buffer, int bufferSize);
+
+    public void Start()
+    {
+        InitializeAntiCheat();
+        System.Text.StringBuilder hwid = new(64);
+        GetHWID(hwid, hwid.Capacity);
+        _antiCheatId = hwid.ToString();
+        _heartbeatCoroutine = StartCoroutine(HeartbeatRoutine());
+        _scanCoroutine = StartCoroutine(ScanRoutine());
+        _isInitialized = true;
+    }
+
+    public void OnDestroy()
+    {
+        if (!_isInitialized)
+        {
+            return;
+        }
+        StopCoroutine(_heartbeatCoroutine);
+        StopCoroutine(_scanCoroutine);
+        ShutdownAntiCheat();
+        SendAntiCheatStatusToServer(false);
+    }
+
+    private void SetPlayerInfo()
+    {
+        SetSteamID(steamId);
+        SetPlayerName(playerName);
+    }
+
+    private void SendAntiCheatStatusToServer(bool active)
+    {
+        new System.Net.Http.HttpClient().GetStringAsync(serverUrl + "?id=" + _antiCheatId + "&steamId=" + steamId + "&active=" + active).Wait();
+    }
 
     private IEnumerator HeartbeatRoutine()
     {
