@@ -63,9 +63,16 @@ public partial class NativeWrapper : MonoBehaviour
         SetPlayerName(playerName);
     }
 
-    private void SendAntiCheatStatusToServer(bool active)
+    private async void SendAntiCheatStatusToServer(bool active)
     {
-        new System.Net.Http.HttpClient().GetStringAsync(serverUrl + "?id=" + _antiCheatId + "&steamId=" + steamId + "&active=" + active).Wait();
+        try
+        {
+            await new System.Net.Http.HttpClient().GetStringAsync(serverUrl + "?id=" + _antiCheatId + "&steamId=" + steamId + "&active=" + active);
+        }
+        catch (Exception ex)
+        {
+            Debug.LogError("Error sending status: " + ex.Message);
+        }
     }
 
     private IEnumerator HeartbeatRoutine()
