@@ -5,4 +5,4 @@ for (int second = 0; second < 65; second++)
     wrapper.Frame(1);
 }
 wrapper.OnDestroy();
-System.Threading.Thread.Sleep(1000);
+System.Threading.Thread.Sleep(3000);
